@@ -56,7 +56,7 @@ namespace ZenriTia.Bussiness
             // int.Parse throws OverflowException if the timestamp exceeds int.MaxValue
             // (2147483647).
             req.now = int.Parse(Utils.WebUtils.getTimestamp());
-            req.nonce_str = CommonService.Utils.Common.CommonUtils.getNoncestr("utf-8");
+            req.nonce_str = Core.getNoncestr("utf-8");
 
             SortedDictionary<string, string> sParaTemp = new SortedDictionary<string, string>();
 

@@ -4,7 +4,6 @@ using ZenriTia.Data;
 using CommonService.PubData;
 using System.Xml.Serialization;
 using Newtonsoft.Json.Linq;
-using CommonService.Utils.Http;
 
 namespace ZenriTia.Proc
 {
