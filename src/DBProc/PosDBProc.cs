@@ -80,10 +80,9 @@ namespace ZenriTia.DBProc
         public static bool SavePaymentDetail(string tradeType,string channelType, string payCode, string sktno, string jlbh, R_Innner_Resp res, out MsgInfo msgInfo)
         {
             msgInfo = null;
-            // jlbh is padded on the right to at least 7 characters with '0' ("12" becomes
-            // "1200000"). The "hh" format is the 12-hour clock, so 1 PM and 1 AM give the same
-            // suffix.
-            string Orderno = sktno + jlbh.PadRight(7, '0') + DateTime.Now.ToString("hhmmss");
+            // jlbh is padded on the left to at least 7 characters with '0' ("12" becomes
+            // "0000012"), and the suffix is on the 24-hour clock.
+            string Orderno = sktno + jlbh.PadLeft(7, '0') + DateTime.Now.ToString("HHmmss");
             P_PosO2OPay input = new P_PosO2OPay
             {
                 Orderno = Orderno,

@@ -88,7 +88,7 @@ namespace ZenriTia.Data
         /// USERPAYING：需要再次查询支付状态
         /// NOTPAY：未支付，待发起查询重试
         /// </summary>
-        private int trade_status;
+        private string trade_status;
         /// <summary>
         /// 订单状态描述
         /// </summary>
@@ -107,7 +107,7 @@ namespace ZenriTia.Data
         public string Trade_no { get => trade_no; set => trade_no = value; }
         public string Channel_trade_no { get => channel_trade_no; set => channel_trade_no = value; }
         public string Trade_type { get => trade_type; set => trade_type = value; }
-        public int Trade_status { get => trade_status; set => trade_status = value; }
+        public string Trade_status { get => trade_status; set => trade_status = value; }
         public string Accept_status { get => accept_status; set => accept_status = value; }
         public string Trade_end_time { get => trade_end_time; set => trade_end_time = value; }
     }

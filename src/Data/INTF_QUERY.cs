@@ -62,7 +62,7 @@ namespace ZenriTia.Data
         /// CLOSED：已关闭
         /// REVOKED：已撤销
         /// </summary>
-        private int trade_status;
+        private string trade_status;
         /// <summary>
         /// 订单状态描述
         /// </summary>
@@ -99,7 +99,7 @@ namespace ZenriTia.Data
         public string Trade_no { get => trade_no; set => trade_no = value; }
         public string Channel_trade_no { get => channel_trade_no; set => channel_trade_no = value; }
         public string Trade_type { get => trade_type; set => trade_type = value; }
-        public int Trade_status { get => trade_status; set => trade_status = value; }
+        public string Trade_status { get => trade_status; set => trade_status = value; }
         public string Accept_status { get => accept_status; set => accept_status = value; }
         public string Trade_end_time { get => trade_end_time; set => trade_end_time = value; }
         /// <summary>

@@ -86,7 +86,7 @@ namespace ZenriTia.Data
         /// SUCCESS：退款成功
         /// REFUNDPROCESSING：退款处理中
         /// </summary>
-        private int refund_status;
+        private string refund_status;
         /// <summary>
         /// 退款错误码
         /// </summary>
@@ -119,7 +119,7 @@ namespace ZenriTia.Data
         /// finished.
         /// </summary>
         [JsonProperty(PropertyName = "refund_status")]
-        public int Refund_status { get => refund_status; set => refund_status = value; }
+        public string Refund_status { get => refund_status; set => refund_status = value; }
         /// <summary>
         /// These hide the base Error_code and Error_msg with same-named members, so which one is
         /// read depends on the static type used.

@@ -20,12 +20,11 @@ namespace ZenriTia.Data
         /// </summary>
         private string channel_trade_no;
 
-        /// <summary>
-        /// These properties carry no JSON name attributes, so the JSON keys are the Pascal-case
-        /// property names.
-        /// </summary>
+        [JsonProperty(PropertyName = "out_refund_no")]
         public string Out_refund_no { get => out_refund_no; set => out_refund_no = value; }
+        [JsonProperty(PropertyName = "refund_no")]
         public string Refund_no { get => refund_no; set => refund_no = value; }
+        [JsonProperty(PropertyName = "channel_trade_no")]
         public string Channel_trade_no { get => channel_trade_no; set => channel_trade_no = value; }
     }
 
@@ -57,7 +56,7 @@ namespace ZenriTia.Data
         /// REFUNDFAIL：退款失败
         /// REFUNDCLOSE：退款关闭
         /// </summary>
-        private int refund_status;
+        private string refund_status;
         /// <summary>
         /// 非 SUCCESS 状态时， error_code 为失败原因，
         /// ACCOUNTERROR：账号异常
@@ -91,7 +90,7 @@ namespace ZenriTia.Data
         public string Out_refund_no { get => out_refund_no; set => out_refund_no = value; }
         public string Channel_trade_no { get => channel_trade_no; set => channel_trade_no = value; }
         public string Trade_type { get => trade_type; set => trade_type = value; }
-        public int Refund_status { get => refund_status; set => refund_status = value; }
+        public string Refund_status { get => refund_status; set => refund_status = value; }
         /// <summary>
         /// These hide the base Error_code and Error_msg; which one is read depends on the static
         /// type used.

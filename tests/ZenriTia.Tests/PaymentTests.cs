@@ -24,7 +24,7 @@ namespace ZenriTia.Tests
             DataTable rows = DbHelper.SelectAll("select * from POS_O2OPAY where POSID = :POSID", new { POSID = sktno });
             Assert.Single(rows.Rows);
             DataRow row = rows.Rows[0];
-            Assert.Matches("^" + sktno + "1200000[0-9]{6}$", (string)row["ORDERNO"]);
+            Assert.Matches("^" + sktno + "0000012[0-9]{6}$", (string)row["ORDERNO"]);
             Assert.Equal("134567", row["PAYCODE"]);
             Assert.Equal("12", row["RECEIPTNO"]);
             Assert.Equal("SALE", row["APPTYPE"]);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using Newtonsoft.Json;
 using Xunit;
 using ZenriTia.Bussiness;
 using ZenriTia.Data;
@@ -68,6 +69,17 @@ namespace ZenriTia.Tests
             Assert.Equal("abc", res.authinfo);
             Assert.Equal("m1", res.mch_id);
             Assert.Null(XmlHelper.DESerializer<R_WXFace>("<xml><return_code>"));
+        }
+
+        [Fact]
+        public void 平台JSON_文字状态码可读_退款查询请求用下划线键名()
+        {
+            Assert.Equal("REFUNDPROCESSING", JsonConvert.DeserializeObject<R_REFUND>("{\"refund_status\":\"REFUNDPROCESSING\"}").Refund_status);
+            Assert.Equal("REFUNDFAIL", JsonConvert.DeserializeObject<R_REFUNDQUERY>("{\"refund_status\":\"REFUNDFAIL\"}").Refund_status);
+            Assert.Equal("USERPAYING", JsonConvert.DeserializeObject<R_MICROPAY>("{\"trade_status\":\"USERPAYING\"}").Trade_status);
+            Assert.Equal("SUCCESS", JsonConvert.DeserializeObject<R_QUERY>("{\"trade_status\":\"SUCCESS\"}").Trade_status);
+            Assert.Equal("{\"accessid\":null,\"sign\":null,\"out_refund_no\":\"r1\",\"refund_no\":null,\"channel_trade_no\":null}",
+                JsonConvert.SerializeObject(new P_REFUNDQUERY { Out_refund_no = "r1" }));
         }
 
         [Fact]
