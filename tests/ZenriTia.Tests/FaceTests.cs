@@ -9,7 +9,7 @@ using ZenriTia.Proc;
 namespace ZenriTia.Tests
 {
     /// <summary>
-    /// 刷脸授权与请求检查（J1、J2），经宿主的入口 PosProc.General；
+    /// 刷脸授权与请求检查，经宿主的入口 PosProc.General；
     /// 需要载入 db/sample.sql 的库与按示例行启动的刷脸平台替身（./test.sh 负责）
     /// </summary>
     public class FaceTests

@@ -9,7 +9,7 @@ using ZenriTia.Bussiness;
 namespace ZenriTia.Tests
 {
     /// <summary>
-    /// 普通HTTP调用（J6）
+    /// 普通HTTP调用
     /// </summary>
     public class HttpTests
     {

@@ -9,7 +9,7 @@ using ZenriTia.InnerData;
 namespace ZenriTia.Tests
 {
     /// <summary>
-    /// 记录交易流水（J3），需要 POS_DB 指向载入 db/schema.sql 的库
+    /// 记录交易流水，需要 POS_DB 指向载入 db/schema.sql 的库
     /// </summary>
     public class PaymentTests
     {

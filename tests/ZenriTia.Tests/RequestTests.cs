@@ -11,7 +11,7 @@ using ZenriTia.Utils;
 namespace ZenriTia.Tests
 {
     /// <summary>
-    /// 平台请求的组装、签名与XML（J4、J5、J7）
+    /// 平台请求的组装、签名与XML，渠道名
     /// </summary>
     public class RequestTests
     {
