@@ -62,26 +62,24 @@ namespace ZenriTia.Proc
             /** ----------------------------
                  *      1.入参转换
                  * ---------------------------*/
-            P_WXFace wxfaceReqObj = new P_WXFace();
-            object reqObj = null;
+            object reqObj;
             // The bool result of MakeRequest is not checked; for FACE it always returns true.
             MakeRequest(innerReqObj, out reqObj, out msgInfo);
-            wxfaceReqObj = (P_WXFace)reqObj;
+            P_WXFace wxfaceReqObj = (P_WXFace)reqObj;
             /** ----------------------------
                  *      2.向平台发请求
                  * ---------------------------*/
-            bool ok = false;
-            R_WXFace resObj_PreOrder = new R_WXFace();
-            // GetAuthInfo overwrites both resObj_PreOrder and msgInfo through out parameters.
-            ok = Bussiness.PosBussiness.GetAuthInfo(wxfaceReqObj, out resObj_PreOrder, out msgInfo);
+            R_WXFace wxfaceResObj;
+            // GetAuthInfo overwrites both wxfaceResObj and msgInfo through out parameters.
+            bool ok = Bussiness.PosBussiness.GetAuthInfo(wxfaceReqObj, out wxfaceResObj, out msgInfo);
             /** ---------- 获取授权码成功--------------*/
             if (ok)
             {
                 #region 组装返回参数
-                R_Innner_Resp res = new R_Innner_Resp();
+                R_Innner_Resp res;
                 // MakeResponse resets msgInfo to null, so a message set by GetAuthInfo is lost on
                 // success.
-                MakeResponse(innerReqObj, resObj_PreOrder, out res, out msgInfo);
+                MakeResponse(innerReqObj, wxfaceResObj, out res, out msgInfo);
                 resObj = res;
                 #endregion
             }
@@ -128,13 +126,13 @@ namespace ZenriTia.Proc
             if (!res.return_code.Equals("SUCCESS"))
             {
                 _Innner_Resp.Status = "0";
-                _Innner_Resp.ReturnCode = res.return_code.ToString();
+                _Innner_Resp.ReturnCode = res.return_code;
                 _Innner_Resp.ReturnMsg = res.return_msg;
             }
             /** 获取成功 **/
             else
             {
-                _Innner_Resp.ReturnCode = res.return_code.ToString();
+                _Innner_Resp.ReturnCode = res.return_code;
                 _Innner_Resp.ReturnMsg = res.return_msg;
                 _Innner_Resp.Status = "1";
                 // The downcast assumes resObj is an R_WXFace, which holds on the face path.
