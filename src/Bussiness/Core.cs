@@ -237,8 +237,7 @@ namespace ZenriTia.Bussiness
 
             // Removes the trailing "&". An empty dictionary leaves length 0 here and Remove
             // throws, so at least one entry is required.
-            int nLen = prestr.Length;
-            prestr.Remove(nLen - 1, 1);
+            prestr.Remove(prestr.Length - 1, 1);
             return prestr.ToString();
         }
 
@@ -253,8 +252,7 @@ namespace ZenriTia.Bussiness
                 prestr.Append(temp.Key + "=" + UrlEncode(temp.Value) + "&");
             }
 
-            int nLen = prestr.Length;
-            prestr.Remove(nLen - 1, 1);
+            prestr.Remove(prestr.Length - 1, 1);
             return prestr.ToString();
         }
 
@@ -290,8 +288,6 @@ namespace ZenriTia.Bussiness
 
         protected static string PostData_XML(IDictionary<string, string> parameters, XmlDocument xmldoc)
         {
-            //拼接成字符串
-            StringBuilder prestr = new StringBuilder();
             IEnumerator<KeyValuePair<string, string>> dem = parameters.GetEnumerator();
 
             // The document must be empty: a second root element makes AppendChild throw.
@@ -339,8 +335,6 @@ namespace ZenriTia.Bussiness
         /// <returns></returns>
         public static string Return_XML(bool result, string error, XmlDocument xmldoc)
         {
-            StringBuilder prestr = new StringBuilder();
-
             // Needs an empty document for the same single-root reason as PostData_XML. The output
             // looks like <xml><return_code>FAIL</return_code><return_msg>...</return_msg></xml>.
             XmlElement xmlel = xmldoc.CreateElement("xml");
@@ -428,8 +422,7 @@ namespace ZenriTia.Bussiness
 
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.XmlResolver = null;//禁止解析外部XML实体
-            string post_parameters = "";
-            post_parameters = PostData_XML(params_tmp, xmldoc);
+            string post_parameters = PostData_XML(params_tmp, xmldoc);
 
 
             // The full request, including the sign, is written to the interface log.
@@ -447,7 +440,7 @@ namespace ZenriTia.Bussiness
             // here catches it, so the caller receives it.
             HttpWebResponse httpResponse = (HttpWebResponse)request.GetResponse();
 
-            Encoding encoding = System.Text.Encoding.UTF8; ;
+            Encoding encoding = System.Text.Encoding.UTF8;
             Stream stream = null;
             StreamReader textReader = null;
             stream = httpResponse.GetResponseStream();
@@ -478,10 +471,9 @@ namespace ZenriTia.Bussiness
             string strResult = string.Empty;
 
             //创建请求
-            string newUrl = url;
             // postInfo is sent unchanged, so the caller must already have form-encoded it, for
             // example with CreateLinkString_url.
-            HttpWebRequest request = WebRequest.Create(newUrl) as HttpWebRequest;
+            HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
 
 
             request.Method = "POST";

@@ -78,9 +78,8 @@ namespace ZenriTia.Bussiness
             sParaTemp.Add("sign_type", req.sign_type);
             sParaTemp.Add("nonce_str", req.nonce_str);
 
-            Dictionary<string, string> sPara = new Dictionary<string, string>();
             // Appkey is the signing key; the same value is also copied into accessid above.
-            sPara = BuildRequestPara_wx(sParaTemp, req.sign_type, interfaceParam.Appkey, "utf-8");                             //待请求参数数组
+            Dictionary<string, string> sPara = BuildRequestPara_wx(sParaTemp, req.sign_type, interfaceParam.Appkey, "utf-8");                             //待请求参数数组
             
             
             // No client certificate is used. Network or HTTP errors from Post are not caught here
@@ -106,15 +105,12 @@ namespace ZenriTia.Bussiness
         public static Dictionary<string, string> BuildRequestPara_wx(SortedDictionary<string, string> sParaTemp
              , string sign_type, string key, string input_charset)
         {
-            Dictionary<string, string> sPara = new Dictionary<string, string>();
-            Dictionary<string, string> dicPara = new Dictionary<string, string>();
-            string mysign = "";
             // Two separate filtered copies: one is signed and the other receives the sign, so the
             // signed string never contains sign.
-            sPara = Core.FilterPara1(sParaTemp);
-            dicPara = Core.FilterPara1(sParaTemp);
+            Dictionary<string, string> sPara = Core.FilterPara1(sParaTemp);
+            Dictionary<string, string> dicPara = Core.FilterPara1(sParaTemp);
             // The MD5 result is uppercased; an unsupported sign_type yields an empty sign.
-            mysign = BuildRequestMysign(sPara, sign_type, key, input_charset).ToUpper();
+            string mysign = BuildRequestMysign(sPara, sign_type, key, input_charset).ToUpper();
             dicPara.Add("sign", mysign);
 
             return dicPara;

@@ -32,10 +32,9 @@ namespace ZenriTia.DBProc
             StringBuilder sql = new StringBuilder();
             try
             {
-                object obj = new object();
                 // Bind parameters use the ":" prefix. VAL7 and VAL8 are selected but never mapped.
                 sql.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2,VAL3,VAL4,VAL5,VAL6,VAL7,VAL8 from POS_INTERFACE WHERE ID= :ID AND FDBH=:FDBH");
-                obj = new { ID = ID, FDBH = FDBH };
+                object obj = new { ID = ID, FDBH = FDBH };
 
                 DataTable result = CommonService.Utils.Db.DbHelper.SelectAll(sql.ToString(), obj);
                 // If several rows match, only the first is used.
@@ -88,7 +87,7 @@ namespace ZenriTia.DBProc
                 Orderno = Orderno,
                 PayCode = payCode,
                 PosId = sktno,
-                ReceiptNo = jlbh.ToString(),
+                ReceiptNo = jlbh,
                 AppType = tradeType,
                 BuyerCode = channelType,
                 Guid = Guid.NewGuid().ToString("N"),

@@ -31,9 +31,8 @@ namespace ZenriTia.Utils
                 // SortedDictionary enforces.
                 prestr.Append(item.Key + "=" + item.Value + "&");
             }
-            int lessNum = prestr.Length;
             // Drops the trailing "&". An empty dictionary leaves length zero, so this throws.
-            prestr.Remove(lessNum - 1, 1);
+            prestr.Remove(prestr.Length - 1, 1);
             return prestr.ToString();
         }
     }
