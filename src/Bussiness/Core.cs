@@ -282,7 +282,7 @@ namespace ZenriTia.Bussiness
         {
             // Seconds since the Unix epoch in UTC; Convert.ToInt64 rounds the fractional part to
             // the nearest second rather than truncating it.
-            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
+            return Convert.ToInt64((DateTime.UtcNow - DateTime.UnixEpoch).TotalSeconds).ToString();
         }
 
 
@@ -533,7 +533,7 @@ namespace ZenriTia.Bussiness
                 fileStream.Seek(113, SeekOrigin.Begin);
 
                 //读取文件到buffer
-                bytesRead = fileStream.Read(buffer, offset, 20000);
+                bytesRead = fileStream.Read(buffer, offset, buffer.Length);
             }
             catch (IOException)
             {

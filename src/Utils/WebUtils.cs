@@ -19,7 +19,7 @@ namespace ZenriTia.Utils
         {
             // Whole seconds since the Unix epoch in UTC, truncated by the long conversion; for
             // example 1.7e9 seconds gives a 10-digit string.
-            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
+            return Convert.ToInt64((DateTime.UtcNow - DateTime.UnixEpoch).TotalSeconds).ToString();
         }
 
         public static string CreateLinkString(SortedDictionary<string, string> dicArray)
